@@ -62,10 +62,10 @@ public class world_cell : MonoBehaviour {
 
             spawnAll();
         }
-        else if (g_iLevel == 0)
+        else
         {
-            // Returning from a later level counts all three items and the scroll as already found,
-            // so nothing is spawned again.
+            // Any other saved level is a return from a later level: it is read into g_iLevel, all
+            // three items and the scroll count as already found, and nothing is spawned again.
             g_iLevel = PlayerPrefs.GetInt("iLevel");
 
             print("continued from other level, level is currently= " + g_iLevel);

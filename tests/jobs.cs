@@ -100,6 +100,22 @@ public class jobs {
         play("none 2");
     }
 
+    /// <summary>
+    /// After level 1 in the nether, back through the start menu into the cell at level 2.
+    /// </summary>
+    static void backInCell()
+    {
+        toNether();
+        play("A 45", "none 100", "click 400 300", "none 2");
+    }
+
+    static void toLevel3()
+    {
+        backInCell();
+        ritual(3);
+        play("none 2");
+    }
+
     [Fact]
     public void j1_start_loads_the_cell()
     {
@@ -229,6 +245,37 @@ public class jobs {
         play("none 30");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(2, PlayerPrefs.GetInt("iLevel"));
+    }
+
+    [Fact]
+    public void j9_back_in_the_cell_at_level_2_the_ritual_leads_to_level_3()
+    {
+        backInCell();
+        Assert.Equal(2, world_cell.g_iLevel);
+        Assert.True(world_cell.g_bAllowUseScroll);
+        Assert.Null(find("ritualItem0(Clone)"));
+        assertAllFound(cell().isItemFound, 2);
+        ritual(3);
+        play("none 2");
+        Assert.Equal(3, PlayerPrefs.GetInt("iLevel"));
+        Assert.NotNull(find("leaper(Clone)"));
+    }
+
+    [Fact]
+    public void j10_the_leaper_is_stopped_by_walls_and_leaps_ledges()
+    {
+        toLevel3();
+        play("S 50");
+        assertAt("leaper(Clone)", 0, -5.04f);
+        play("W 36", "D 18");
+        assertAt("leaper(Clone)", 2.52f, 0);
+        play("D 1");
+        assertAt("leaper(Clone)", 2.80f, 0);
+        Assert.Equal("leaper_leap", find("leaper_sprite").GetComponent<Animator>().sState);
+        string sLog = logOf("none 100");
+        Assert.Contains("game done?", sLog);
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(3, PlayerPrefs.GetInt("iLevel"));
     }
 
     [Fact]
