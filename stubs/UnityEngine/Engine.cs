@@ -170,7 +170,8 @@ public static class Engine {
         if (v3Click.HasValue)
         {
             Input.mousePosition = v3Click.Value;
-            Collider2D cClicked = colliders().FirstOrDefault(c => c.holds(Camera.main.ScreenToWorldPoint(v3Click.Value)));
+            Vector2 v2World = Camera.main.ScreenToWorldPoint(v3Click.Value);
+            Collider2D cClicked = colliders().FirstOrDefault(c => c.holds(v2World));
             if (cClicked != null)
             {
                 cClicked.gameObject.SendMessage("OnMouseDown");

@@ -128,9 +128,9 @@ public class Camera : Component {
         {
             foreach (GameObject go in Engine.scene())
             {
-                if (go.tag == "MainCamera" && go.GetComponent<Camera>() != null)
+                if (go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera camera)
                 {
-                    return go.GetComponent<Camera>();
+                    return camera;
                 }
             }
             return null;
