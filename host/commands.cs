@@ -94,9 +94,10 @@ public static class commands {
             {
                 sLine += " sprite=" + spShown.name;
             }
-            if (go.GetComponent<Animator>()?.sState != null)
+            string sState = go.GetComponent<Animator>()?.sState;
+            if (sState != null)
             {
-                sLine += " anim=" + go.GetComponent<Animator>().sState;
+                sLine += " anim=" + sState;
             }
             Console.WriteLine(sLine);
         }
