@@ -17,8 +17,8 @@ public class DemonController : MonoBehaviour {
             // with distance. With movementSpeed 2 and a 0.02 s frame, each step is 4% of the gap.
             Vector3 step = deltaVector * (Time.deltaTime * movementSpeed);
             step = new Vector3(step.x, step.y, 0f);
-            // Each click starts a new coroutine without stopping earlier ones, so their steps add
-            // up.
+            // Each click stops the earlier move before starting its own.
+            StopAllCoroutines();
             IEnumerator coroutine = MoveToPosition(worldPosition, step);
             StartCoroutine(coroutine);
         }

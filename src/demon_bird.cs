@@ -7,7 +7,7 @@ using UnityEngine;
 public class demon_bird : MonoBehaviour {
     GameObject mainCam;
     float fSpeed = 8;
-    float fTurnSpeed = 0.03f;
+    float fTurnSpeed = 75;
 
     // Use this for initialization
     void Start () {
@@ -18,18 +18,14 @@ public class demon_bird : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Uses the fixed timestep in Update, so speed follows the frame rate rather than real
-        // time.
-        transform.position += transform.up * fSpeed * Time.fixedDeltaTime;
+        transform.position += transform.up * fSpeed * Time.deltaTime;
 
         if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A)){
-            // Turn angle is divided by deltaTime, so a faster frame rate gives a larger turn each
-            // frame.
-            transform.Rotate(new Vector3(0, 0, 1), fTurnSpeed / Time.deltaTime);
+            transform.Rotate(new Vector3(0, 0, 1), fTurnSpeed * Time.deltaTime);
         }
         else if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D))
         {
-            transform.Rotate(new Vector3(0, 0, -1), fTurnSpeed / Time.deltaTime);
+            transform.Rotate(new Vector3(0, 0, -1), fTurnSpeed * Time.deltaTime);
         }
     }
     /// <summary>

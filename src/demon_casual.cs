@@ -35,7 +35,7 @@ public class demon_casual : MonoBehaviour {
         {
             if (!bCollidingL)
             {
-                transform.position += Vector3.left * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.left * fSpeed * Time.deltaTime;
                 // Moving one way frees the opposite side, since the demon is stepping away from
                 // it.
                 bCollidingR = false;
@@ -45,7 +45,7 @@ public class demon_casual : MonoBehaviour {
         {
             if (!bCollidingR)
             {
-                transform.position += Vector3.right * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.right * fSpeed * Time.deltaTime;
                 bCollidingL = false;
 
             }
@@ -54,7 +54,7 @@ public class demon_casual : MonoBehaviour {
         {
             if (!bCollidingU)
             {
-                transform.position += Vector3.up * fSpeed * Time.fixedDeltaTime ;
+                transform.position += Vector3.up * fSpeed * Time.deltaTime ;
                 bCollidingD = false;
 
             }
@@ -63,7 +63,7 @@ public class demon_casual : MonoBehaviour {
         {
             if (!bCollidingD)
             {
-                transform.position += Vector3.down * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.down * fSpeed * Time.deltaTime;
                 bCollidingU = false;
 
             }

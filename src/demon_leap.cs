@@ -90,17 +90,17 @@ public class demon_leap : MonoBehaviour {
            
             if (bIsLeapingU)
             {
-                // Leap speed is twice the walk speed, again scaled by the fixed timestep.
-                transform.position += Vector3.up * fSpeed * 2 * Time.fixedDeltaTime;
+                // Leap speed is twice the walk speed.
+                transform.position += Vector3.up * fSpeed * 2 * Time.deltaTime;
             }else if (bIsLeapingD)
             {
-                transform.position += Vector3.down * fSpeed * 2 * Time.fixedDeltaTime;
+                transform.position += Vector3.down * fSpeed * 2 * Time.deltaTime;
             }else if (bIsLeapingL)
             {
-                transform.position += Vector3.left * fSpeed * 2 * Time.fixedDeltaTime;
+                transform.position += Vector3.left * fSpeed * 2 * Time.deltaTime;
             }else if (bIsLeapingR)
             {
-                transform.position += Vector3.right * fSpeed * 2 * Time.fixedDeltaTime;
+                transform.position += Vector3.right * fSpeed * 2 * Time.deltaTime;
             }
         }else
         {
@@ -116,7 +116,7 @@ public class demon_leap : MonoBehaviour {
             if (!bCollidingL)
             {
                 anim_sprite.Play("leaper_walkLR");
-                transform.position += Vector3.left * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.left * fSpeed * Time.deltaTime;
                 bCollidingR = false;
             }
         }
@@ -125,7 +125,7 @@ public class demon_leap : MonoBehaviour {
             if (!bCollidingR)
             {
                 anim_sprite.Play("leaper_walkLR");
-                transform.position += Vector3.right * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.right * fSpeed * Time.deltaTime;
                 bCollidingL = false;
             }
         }
@@ -134,7 +134,7 @@ public class demon_leap : MonoBehaviour {
             if (!bCollidingU)
             {
                 anim_sprite.Play("leaper_walkUD");
-                transform.position += Vector3.up * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.up * fSpeed * Time.deltaTime;
                 bCollidingD = false;
             }
         }
@@ -143,7 +143,7 @@ public class demon_leap : MonoBehaviour {
             if (!bCollidingD)
             {
                 anim_sprite.Play("leaper_walkUD");
-                transform.position += Vector3.down * fSpeed * Time.fixedDeltaTime;
+                transform.position += Vector3.down * fSpeed * Time.deltaTime;
                 bCollidingU = false;
             }
         }

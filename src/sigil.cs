@@ -76,6 +76,7 @@ public class sigil : MonoBehaviour {
         {
             print("sigil clicked");
             bCanBeOpened = false;
+            bCanExit = false;
             gameUI.active = false;
             sigilUI.active = true;
 

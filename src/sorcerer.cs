@@ -43,15 +43,13 @@ topRightMost = new Vector3(9,9,0);
             // wins over the others.
             if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A)) {
                 if (transform.position.x > xMin) {
-                    // Steps by the fixed timestep, not the frame time, so speed is 5 units per
-                    // fixed step per rendered frame and changes with frame rate.
-                    transform.position += Vector3.left * fSpeed *Time.fixedDeltaTime;
+                    transform.position += Vector3.left * fSpeed *Time.deltaTime;
                 } else {
 
                 }
             } else if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D)) {
                 if (transform.position.x < xMax) {
-                    transform.position += Vector3.right  * fSpeed * Time.fixedDeltaTime;
+                    transform.position += Vector3.right  * fSpeed * Time.deltaTime;
                 } else {
                     
                 }
@@ -59,14 +57,14 @@ topRightMost = new Vector3(9,9,0);
             } else if (Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.W)) {
 
                 if (transform.position.y < yMax) {
-                    transform.position += Vector3.up*  fSpeed * Time.fixedDeltaTime;
+                    transform.position += Vector3.up*  fSpeed * Time.deltaTime;
                 } else {
                     
                 }
 
             } else if (Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.S)) {
                 if (transform.position.y > yMin) {
-                    transform.position += Vector3.down * fSpeed * Time.fixedDeltaTime;
+                    transform.position += Vector3.down * fSpeed * Time.deltaTime;
                 } else {
 
                 }

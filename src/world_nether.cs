@@ -120,10 +120,6 @@ public class world_nether : MonoBehaviour {
 
         goSomething.GetComponent<itemPickUp>().setItemNumber(2);
 
-        // Chains on, so level 1 spawns the level 1, 3 and 5 pickups: nine objects, each item
-        // number 0 to 2 used three times.
-        spawnLevel3();
-
 
     }
 
@@ -148,9 +144,6 @@ public class world_nether : MonoBehaviour {
         goSomething = Instantiate(prefab_item3, tSpawn3_2.position, tSpawn3_2.rotation) as GameObject;
 
         goSomething.GetComponent<itemPickUp>().setItemNumber(2);
-
-        // Chains on, so level 3 also spawns the level 5 pickups.
-        spawnLevel5();
 
     }
 

@@ -17,6 +17,7 @@ public class jobs {
         world_cell.g_bAllowUseScroll = false;
         world_nether.g_iLevel = 1;
         sigil_buttonCycle.g_iIndex = 0;
+        Time.captureDeltaTime = 0;
         PlayerPrefs.DeleteAll();
         scenes.register();
         play("load 0");
@@ -156,6 +157,9 @@ public class jobs {
         Assert.Equal(0, tSprite.rotation.eulerAngles.z);
         play("S 200", "A 200");
         assertAt("sorcerer(Clone)", -8, -8);
+        Time.captureDeltaTime = 0.01f;
+        play("D 10");
+        assertAt("sorcerer(Clone)", -7.5f, -8);
     }
 
     [Fact]
@@ -234,7 +238,7 @@ public class jobs {
     public void j8_the_casual_demon_gathers_level_1()
     {
         toNether();
-        Assert.Equal(9, Engine.scene().Count(go => go.name.StartsWith("pickup")));
+        Assert.Equal(3, Engine.scene().Count(go => go.name.StartsWith("pickup")));
         play("A 45");
         assertAllFound(find("world_nether").GetComponent<world_nether>().isItemFound, 1);
         play("A 60");
@@ -265,6 +269,7 @@ public class jobs {
     public void j10_the_leaper_is_stopped_by_walls_and_leaps_ledges()
     {
         toLevel3();
+        Assert.Equal(3, Engine.scene().Count(go => go.name.StartsWith("pickup")));
         play("S 50");
         assertAt("leaper(Clone)", 0, -5.04f);
         play("W 36", "D 18");
@@ -289,6 +294,9 @@ public class jobs {
         play("A 10");
         Assert.Equal(15, find("bird(Clone)").transform.rotation.eulerAngles.z, 3);
         Assert.True(find("bird(Clone)").transform.position.x < 0);
+        Time.captureDeltaTime = 0.01f;
+        play("A 10");
+        Assert.Equal(22.5f, find("bird(Clone)").transform.rotation.eulerAngles.z, 3);
     }
 
     [Fact]
@@ -297,6 +305,9 @@ public class jobs {
         play("load 3", "click 640 420", "none 30", "W,D 5");
         assertAt("demonController", 4, 2);
         assertAt("movement", 0.5f, -1.5f);
+        play("click 160 300", "none 5", "click 400 300", "none 60");
+        Assert.InRange(find("demonController").transform.position.x, -0.1f, 0.1f);
+        Assert.InRange(find("demonController").transform.position.y, -0.1f, 0.1f);
     }
 
     [Fact]

@@ -37,10 +37,12 @@ public static class Input {
 }
 
 /// <summary>
-/// One frame is 0.02 s of game time.
+/// One frame is 0.02 s of game time, or captureDeltaTime where that is set; the fixed step still
+/// runs once a frame.
 /// </summary>
 public static class Time {
-    public static float deltaTime => 0.02f;
+    public static float captureDeltaTime;
+    public static float deltaTime => captureDeltaTime > 0 ? captureDeltaTime : 0.02f;
     public static float fixedDeltaTime => 0.02f;
 }
 

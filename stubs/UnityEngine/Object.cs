@@ -261,6 +261,11 @@ public class MonoBehaviour : Component {
         }
     }
 
+    public void StopAllCoroutines()
+    {
+        Engine.lCoroutines.RemoveAll(c => c.mb == this);
+    }
+
     public void Invoke(string methodName, float time)
     {
         Engine.lInvokes.Add((this, methodName, Engine.iFrame + (int)Math.Round(time / Time.deltaTime)));
