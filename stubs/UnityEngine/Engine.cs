@@ -43,7 +43,6 @@ public static class Input {
 public static class Time {
     public static float captureDeltaTime;
     public static float deltaTime => captureDeltaTime > 0 ? captureDeltaTime : 0.02f;
-    public static float fixedDeltaTime => 0.02f;
 }
 
 public static class Debug {
